@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class Musicmanage : MonoBehaviour {
+    public List<AudioSource> sounds = new List<AudioSource>();
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+    /// <summary>
+    /// n indexes the sounds list; DPlay stops the same source.
+    /// </summary>
+    public void Play(int n) {
+        sounds[n].Play();
+    }
+
+    public void DPlay(int n) {
+        sounds[n].Stop();
+    }
+}
