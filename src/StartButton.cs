@@ -91,6 +91,7 @@ public class StartButton : MonoBehaviour {
 				HealthBar.SetActive (true);
 				money.SetActive (true);
 				ItemTimerObject.SetActive (true);
+				ItemTimerText.SetActive (true);
 				SkillSlot1.SetActive (true);
 				SkillSlot2.SetActive (true);
 				SkillSlot3.SetActive (true);
@@ -126,6 +127,7 @@ public class StartButton : MonoBehaviour {
 				HealthBar.SetActive (true);
 				money.SetActive (true);
 				ItemTimerObject.SetActive (true);
+				ItemTimerText.SetActive (true);
 				SkillSlot1.SetActive (true);
 				SkillSlot2.SetActive (true);
 				SkillSlot3.SetActive (true);
@@ -169,6 +171,7 @@ public class StartButton : MonoBehaviour {
 				HealthBar.SetActive (true);
 				money.SetActive (true);
 				ItemTimerObject.SetActive (true);
+				ItemTimerText.SetActive (true);
 				SkillSlot1.SetActive (true);
 				SkillSlot2.SetActive (true);
 				SkillSlot3.SetActive (true);

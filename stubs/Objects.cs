@@ -45,6 +45,7 @@ namespace UnityEngine {
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
 
@@ -60,9 +61,7 @@ namespace UnityEngine {
         public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
 
         public void SendMessage(string methodName, object value) {
-            bool received = false;
-            foreach (var b in components.OfType<MonoBehaviour>().ToList()) received |= Engine.Call(b, methodName, value);
-            if (!received) Console.WriteLine($"SendMessage {methodName} has no receiver on {name}");
+            if (!Engine.Send(this, methodName, value)) Console.WriteLine($"SendMessage {methodName} has no receiver on {name}");
         }
     }
 
