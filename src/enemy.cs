@@ -24,7 +24,7 @@ public class enemy : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		angle = 57.29578f * Mathf.Atan ((transform.position.y - GameObject.FindGameObjectWithTag ("XQ").transform.position.y) /
+		angle = Mathf.Rad2Deg * Mathf.Atan ((transform.position.y - GameObject.FindGameObjectWithTag ("XQ").transform.position.y) /
 		(transform.position.x - GameObject.FindGameObjectWithTag ("XQ").transform.position.x));
 		if (transform.position.x - GameObject.FindGameObjectWithTag ("XQ").transform.position.x < 0) {
 			angle -= 90;
