@@ -18,14 +18,14 @@ public class Button : MonoBehaviour {
     public GameObject InfoCloseButton;
     public GameObject InfoPanel;
 
-    private bool isag;
-    private bool isbk;
-    private bool isq;
-    private bool iskq;
-    private bool isp;
-    private bool ispk;
+    private bool isReplayFading;
+    private bool isQuitFading;
+    private bool isQuestionOpening;
+    private bool isQuestionClosing;
+    private bool isInfoOpening;
+    private bool isInfoClosing;
 
-    private Color A;
+    private Color questionColor;
     
     void Awake() {
         // The second argument false turns test mode off.
@@ -35,57 +35,57 @@ public class Button : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // Starting colour of the Question image, which both close handlers put back.
-        A = Question.GetComponent<Image>().color;
+        questionColor = Question.GetComponent<Image>().color;
     }
 
     // Update is called once per frame
     void Update () {
         // Grows 0.15 per frame until y scale reaches 1, so the speed depends on frame rate and the
         // scale may overshoot 1.
-        if (isp) {
+        if (isInfoOpening) {
             if (InfoPanel.transform.localScale.y < 1) {
                 InfoPanel.transform.localScale += new Vector3(0, 0.15f);
             }else if(InfoPanel.transform.localScale.y >= 1) {
-                isp = false;
+                isInfoOpening = false;
             }
         }
 
         // Shrinks until y scale is below 0.01, then swaps the close button back for the info
         // button.
-        if (ispk) {
+        if (isInfoClosing) {
             if (InfoPanel.transform.localScale.y > 0.01f) {
                 InfoPanel.transform.localScale -= new Vector3(0, 0.15f);
             }else if(InfoPanel.transform.localScale.y < 0.01f) {
                 InfoPanel.SetActive(false);
                 InfoCloseButton.SetActive(false);
                 InfoButton.SetActive(true);
-                ispk = false;
+                isInfoClosing = false;
             }
         }
 
-        if (isq) {
+        if (isQuestionOpening) {
             if (Question.transform.localScale.y < 1) {
                 Question.transform.localScale += new Vector3(0, 0.15f);
             } else if (Question.transform.localScale.y >= 1) {
-                isq = false;
+                isQuestionOpening = false;
             }
         }
 
-        if (iskq) {
+        if (isQuestionClosing) {
             if (Question.transform.localScale.y > 0.01f) {
                 Question.transform.localScale -= new Vector3(0, 0.15f);
             } else if (Question.transform.localScale.y < 0.01f) {
                 Question.SetActive(false);
                 KQuestionB.SetActive(false);
                 QuestionB.SetActive(true);
-                iskq = false;
+                isQuestionClosing = false;
             }
         }
 
 
         // Shrinks the button while raising its alpha; once y scale drops below 0.01 the game scene
         // loads.
-        if (isag) {
+        if (isReplayFading) {
             if(agbutton.transform.localScale.y > 0.01f) {
                 agbutton.transform.localScale -= new Vector3(0.09f,0.06f, 0);
                 Color a = agbutton.GetComponent<Image>().color;
@@ -96,7 +96,7 @@ public class Button : MonoBehaviour {
             }
         }
         // Same shrink-and-fade, then the application quits.
-        if (isbk) {
+        if (isQuitFading) {
             if (bkbutton.transform.localScale.y > 0.01f) {
                 bkbutton.transform.localScale -= new Vector3(0.09f, 0.06f, 0);
                 Color a = bkbutton.GetComponent<Image>().color;
@@ -123,35 +123,35 @@ public class Button : MonoBehaviour {
     }
 
     public void StartFade() {
-        isag = true;
+        isReplayFading = true;
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<GameManage>().startsound.Play();
     }
 
     public void QuitFade() {
-        isbk = true;
+        isQuitFading = true;
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<GameManage>().startsound.Play();
     }
 
     public void question() {
-        isq = true;
+        isQuestionOpening = true;
         Question.SetActive(true);
         QuestionB.SetActive(false);
         KQuestionB.SetActive(true);
-        // While open the panel takes the background's colour; Kquestion restores A.
+        // While open the panel takes the background's colour; Kquestion restores questionColor.
         Question.GetComponent<Image>().color = GameObject.Find("BG").GetComponent<SpriteRenderer>().color;
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<GameManage>().startsound.Play();
     }
 
     public void Kquestion() {
-        iskq = true;
-        Question.GetComponent<Image>().color = A;
+        isQuestionClosing = true;
+        Question.GetComponent<Image>().color = questionColor;
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<GameManage>().startsound.Play();
     }
 
 
 
     public void ShowInfo() {
-        isp = true;
+        isInfoOpening = true;
         InfoPanel.SetActive(true);
         InfoButton.SetActive(false);
         InfoCloseButton.SetActive(true);
@@ -160,8 +160,8 @@ public class Button : MonoBehaviour {
     }
 
     public void CloseInfo() {
-        ispk = true;
-        InfoPanel.GetComponent<Image>().color = A;
+        isInfoClosing = true;
+        InfoPanel.GetComponent<Image>().color = questionColor;
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<GameManage>().startsound.Play();
     }
 

@@ -43,10 +43,10 @@ public class StartButton : MonoBehaviour {
 	public GameObject FbText;
 	public GameObject BackButton;
 	public GameObject GDanru;
-	private bool iss01;
-	private bool iss02;
-	private bool iss03;
-	private bool iss04;
+	private bool isNormalModeSelected;
+	private bool isWealthModeSelected;
+	private bool isItemModeSelected;
+	private bool isStartGameSelected;
 	public GameObject NormalModeLabel;
 	public GameObject WealthModeLabel;
 	public GameObject ItemModeLabel;
@@ -69,7 +69,7 @@ public class StartButton : MonoBehaviour {
 		if (Input.GetKeyDown(KeyCode.Escape)) {
 			Application.Quit();
 		}
-		if ( iss01 ) {
+		if ( isNormalModeSelected ) {
 			if ( Button01.transform.localScale.y > 0.01f ) {
 				Button01.transform.localScale -= new Vector3 ( 0.1f , 0.05f , 0 );
 				Color old = Button01 . GetComponent<Image> () . color;
@@ -105,7 +105,7 @@ public class StartButton : MonoBehaviour {
 				GDanru.SetActive (true);
 			}
 		}
-		if ( iss02 ) {
+		if ( isWealthModeSelected ) {
 			if ( Button02.transform.localScale.y > 0.01f ) {
 				Button02.transform.localScale -= new Vector3 ( 0.1f , 0.05f , 0 );
 				Color old = Button02 . GetComponent<Image> () . color;
@@ -149,7 +149,7 @@ public class StartButton : MonoBehaviour {
 				GDanru.SetActive (true);
 			}
 		}
-		if ( iss03 ) {
+		if ( isItemModeSelected ) {
 			if ( Button03.transform.localScale.y > 0.01f ) {
 				Button03.transform.localScale -= new Vector3 ( 0.1f , 0.05f , 0 );
 				Color old = Button03 . GetComponent<Image> () . color;
@@ -194,7 +194,7 @@ public class StartButton : MonoBehaviour {
 				GDanru.SetActive (true);
 			}
 		}
-		if ( iss04 ) {
+		if ( isStartGameSelected ) {
 			if ( Button04.transform.localScale.y > 0.01f ) {
 				Button04.transform.localScale -= new Vector3 ( 0.1f , 0.05f , 0 );
 				Color old = Button04 . GetComponent<Image> () . color;
@@ -207,18 +207,18 @@ public class StartButton : MonoBehaviour {
 	}
 	public void SelectNormalMode(){
 		GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<GameManage>().startsound.Play ();
-		iss01 = true;
+		isNormalModeSelected = true;
 	}
 	public void SelectWealthMode(){
 		GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<GameManage>().startsound.Play ();
-		iss02 = true;
+		isWealthModeSelected = true;
 	}
 	public void SelectItemMode(){
 		GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<GameManage>().startsound.Play ();
-		iss03 = true;
+		isItemModeSelected = true;
 	}
 	public void SelectStartGame(){
 		GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<GameManage>().startsound.Play ();
-		iss04 = true;
+		isStartGameSelected = true;
 	}
 }
