@@ -6,10 +6,10 @@ public class FallingItem : MonoBehaviour {
 	[SerializeField]
 	private GameObject DJSParticle;
 	public int SpawnVariantCount;
-	private int D;
+	private int variant;
 	// Use this for initialization
 	void Start () {
-		D = Random.Range (0, SpawnVariantCount);
+		variant = Random.Range (0, SpawnVariantCount);
 	}
 	
 	// Update is called once per frame
@@ -23,18 +23,18 @@ public class FallingItem : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D col){
 		if(col.tag =="XQ"){
-			if (D == 0) {
+			if (variant == 0) {
 				GameObject . Find ( "s1" ) . GetComponent<shouwei> () . isTimer01 = true;
 				GameObject . Find ( "s2" ) . GetComponent<shouwei> () . isTimer01 = true;
 				GameObject . Find ( "s3" ) . GetComponent<shouwei> () . isTimer01 = true;
 				Instantiate (ESparkles,transform.position,Quaternion.identity);
 				Instantiate (DJSParticle,new Vector3(0,0,0),Quaternion.identity);
-			}else if (D == 1) {
+			}else if (variant == 1) {
 				GameObject . Find ( "s1" ) . GetComponent<shouwei> () . isTimer02 = true;
 				GameObject . Find ( "s2" ) . GetComponent<shouwei> () . isTimer02 = true;
 				GameObject . Find ( "s3" ) . GetComponent<shouwei> () . isTimer02 = true;
 				Instantiate (ESparkles,transform.position,Quaternion.identity);
-			}else if (D == 2) {
+			}else if (variant == 2) {
 				GameObject . Find ( "s1" ) . GetComponent<shouwei> () . isTimer03 = true;
 				Instantiate (ESparkles,transform.position,Quaternion.identity);
 			}

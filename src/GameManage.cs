@@ -29,10 +29,10 @@ public class GameManage : MonoBehaviour {
     /// </summary>
     public int Best = 1;
 
-    private bool ist;
+    private bool isScoreRevealed;
     private bool isr;
 
-    private float Yy = 1.4f;
+    private float slideTime = 1.4f;
 
     // Use this for initialization
     void Start()
@@ -57,9 +57,9 @@ public class GameManage : MonoBehaviour {
             GameOverText.SetActive(false);
             FbText.SetActive(false);
 
-            // Re-queued each frame; ist becomes true one second after the first call.
+            // Re-queued each frame; isScoreRevealed becomes true one second after the first call.
             Invoke("showAg", 1);
-            if (ist == true) {
+            if (isScoreRevealed == true) {
                 if (Best == 1) {
                     BScore.SetActive(true);
 
@@ -141,9 +141,9 @@ public class GameManage : MonoBehaviour {
                 b.r += Time.deltaTime;
                 stext.GetComponent<Text>().color = b;
 
-                // Yy counts down from 1.4 at 2 per second, so the slide lasts about 0.7 s while
+                // slideTime counts down from 1.4 at 2 per second, so the slide lasts about 0.7 s while
                 // buttons rise 600 units per second.
-                if (Yy > 0) {
+                if (slideTime > 0) {
                     stext.transform.position -= new Vector3(0, Time.deltaTime * 2);
                     button1.transform.position += new Vector3(0, Time.deltaTime * 600);
                     button1.transform.Rotate(Vector3.up * 2.143f);
@@ -155,8 +155,8 @@ public class GameManage : MonoBehaviour {
                     HomeButton.transform.position += new Vector3(0, Time.deltaTime * 600);
                     GButton.transform.position += new Vector3(0, Time.deltaTime * 600);
 
-                    Yy -= Time.deltaTime * 2;
-                }else if(Yy <= 0) {
+                    slideTime -= Time.deltaTime * 2;
+                }else if(slideTime <= 0) {
                     button1.SetActive(false);
                     button2.SetActive(false);
                     button3.SetActive(false);
@@ -183,6 +183,6 @@ public class GameManage : MonoBehaviour {
         }
     }
     public void showAg() {
-        ist = true;
+        isScoreRevealed = true;
     }
 }

@@ -17,7 +17,7 @@ public class Planet : MonoBehaviour
     private GameObject DdParticle;
     public List<float> damages = new List<float>();
 
-    bool isd = false;
+    bool isDestroyed = false;
     // Start is called before the first frame update
     void Start()
     {
@@ -57,13 +57,13 @@ public class Planet : MonoBehaviour
         {
             hptext.GetComponent<Text>().text="0%";
         }
-        if (Health <= 0 && !isd)
+        if (Health <= 0 && !isDestroyed)
         {
             GameObject.FindGameObjectWithTag("Music").GetComponent<Musicmanage>().DPlay(1);
             boom.Play();
             Invoke("d", 1f);
             Instantiate(DestroyParticle, transform.position, Quaternion.identity);
-            isd = true;
+            isDestroyed = true;
         }
     }
     public void TakeDamage(float Damage) {

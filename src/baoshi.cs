@@ -6,10 +6,10 @@ public class baoshi : MonoBehaviour {
 	void Start () {
 		Invoke ("stime", 1.5f);
 	}
-	private bool istime;
+	private bool isFlying;
 	// Update is called once per frame
 	void Update () {
-		if ( istime ) {
+		if ( isFlying ) {
 			this.gameObject.transform.localPosition = Vector3 . MoveTowards ( this.gameObject.transform.localPosition , GameObject . FindGameObjectWithTag ( "money" ) . transform.position , 0.05f );
 		}
 	}
@@ -25,6 +25,6 @@ public class baoshi : MonoBehaviour {
 		}
 	}
 	void stime(){
-		istime = true;
+		isFlying = true;
 	}
 }

@@ -18,7 +18,7 @@ public class shouwei : MonoBehaviour
     public GameObject PlanetPowerEffect;
     public Transform PlanetTransform;
     private float Timer = 10f;
-    private bool issxd =false, ishd = true;
+    private bool isShrinking =false, isDiscReady = true;
     public GameObject FinalDefensePrefab;
     // Start is called before the first frame update
     void Start()
@@ -68,12 +68,12 @@ public class shouwei : MonoBehaviour
             {
                 PlanetPowerEffect.SetActive(false);
                 SkillTimerText.SetActive(false);
-                issxd = true;
+                isShrinking = true;
                 Timer = 10f;
                 isTimer02 = false;
             }
         }
-        if (issxd)
+        if (isShrinking)
         {
             if (PlanetTransform.localScale.y > 1f)
             {
@@ -81,14 +81,14 @@ public class shouwei : MonoBehaviour
             }
             else if (PlanetTransform.localScale.y <= 1.05f)
             {
-                issxd = false;
+                isShrinking = false;
             }
         }
         if (isTimer03)
         {
-            if (ishd) {
+            if (isDiscReady) {
                 Instantiate(FinalDefensePrefab, GameObject.FindGameObjectWithTag("XQ").transform.position, Quaternion.identity);
-                ishd = false;
+                isDiscReady = false;
             }
             Timer -= Time.deltaTime;
             SkillTimerText.SetActive(true);
@@ -96,7 +96,7 @@ public class shouwei : MonoBehaviour
             if (Timer <= 0)
             {
                 SkillTimerText.SetActive(false);
-                ishd=true;
+                isDiscReady=true;
                 Timer = 10f;
                 isTimer03 = false;
             }
