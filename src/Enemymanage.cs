@@ -9,12 +9,12 @@ public class Enemymanage : MonoBehaviour {
     public List<GameObject> Enemies = new List<GameObject>();
     public float Speed;
     public float HorizontalBound;
-    private float aa;
+    private float driftStep;
 
     [SerializeField] private float _time = 0.01f;
 
-    private bool is02;
-    private bool is03;
+    private bool isSpawningSecond;
+    private bool isSpawningThird;
 
     public float Timer;
     public float timr;
@@ -41,12 +41,12 @@ public class Enemymanage : MonoBehaviour {
 
         // Forces the drift step's sign at the edges so Speed stays around 3 to 5.
         if (Speed <= 3) {
-            aa = 0.01f;
+            driftStep = 0.01f;
         }else if(Speed >= 5) {
-            aa = -0.01f;
+            driftStep = -0.01f;
         }
 
-        Speed += aa;
+        Speed += driftStep;
         // Countdown step grows 0.000001 per frame; from 0.01 it takes 20,000 frames to reach 0.03,
         // then it drops to 0.02 and climbs again.
         _time += 0.000001f;
@@ -57,7 +57,7 @@ public class Enemymanage : MonoBehaviour {
         // Counts down per frame, not per second, so the spawn rate follows frame rate.
         timr -= _time;
         if (timr <= 0) {
-            Enemys();
+            SpawnEnemies();
             timr = Timer;
         }
         transform.position = new Vector3(transform.position.x + Speed * 0.03f, transform.position.y, transform.position.z);
@@ -67,9 +67,9 @@ public class Enemymanage : MonoBehaviour {
             Destroy(this.gameObject);
         }
     }
-    void Enemys() {
+    void SpawnEnemies() {
         Instantiate(Enemies[0], transform.position, transform.rotation);
-        if (is02 == true) {
+        if (isSpawningSecond == true) {
             // Offsets share the sign of y, so extra enemies appear further from y = 0.
             if (this.gameObject.transform.position.y > 0) {
                 Instantiate(Enemies[1], transform.position + new Vector3(2, 5, 0), transform.rotation);
@@ -77,7 +77,7 @@ public class Enemymanage : MonoBehaviour {
                 Instantiate(Enemies[1], transform.position + new Vector3(2, -5, 0), transform.rotation);
             }
         }
-        if(is03 == true) {
+        if(isSpawningThird == true) {
             if (this.gameObject.transform.position.y > 0) {
                 Instantiate(Enemies[2], transform.position + new Vector3(-3, 10, 0), transform.rotation);
             }else {
@@ -87,24 +87,23 @@ public class Enemymanage : MonoBehaviour {
     }
 
     void sd() {
-        float[] myArray = { -0.01f, 0.01f };
-        int temp = Random.Range(0, 2);
-        aa = myArray[temp];
+        float[] steps = { -0.01f, 0.01f };
+        driftStep = steps[Random.Range(0, 2)];
     }
 
     void is_02() {
-        if(is02 == true) {
-            is02 = false;
+        if(isSpawningSecond == true) {
+            isSpawningSecond = false;
         }else {
-            is02 = true;
+            isSpawningSecond = true;
         }
     }
 
     void is_03() {
-        if (is03 == true) {
-            is03 = false;
+        if (isSpawningThird == true) {
+            isSpawningThird = false;
         } else {
-            is03 = true;
+            isSpawningThird = true;
         }
     }
 
