@@ -34,7 +34,7 @@ public class HomingMissile : MonoBehaviour {
 	}
 	public void OnMouseDown(){
 		GameObject.FindGameObjectWithTag("Music").GetComponent<Musicmanage>().Play(2);
-		GameObject.FindGameObjectWithTag ("XQ").GetComponent<Planet> ()._score (1);
+		GameObject.FindGameObjectWithTag ("XQ").GetComponent<Planet> ().AddScore (1);
 		Instantiate (hSparkles,transform.position,Quaternion.identity);
 		Destroy (gameObject);
 	}

@@ -9,13 +9,13 @@ public class Musicmanage : MonoBehaviour {
 	
 	}
     /// <summary>
-    /// n indexes the sounds list; DPlay stops the same source.
+    /// n indexes the sounds list; Play starts that source and Stop halts it.
     /// </summary>
     public void Play(int n) {
         sounds[n].Play();
     }
 
-    public void DPlay(int n) {
+    public void Stop(int n) {
         sounds[n].Stop();
     }
 }

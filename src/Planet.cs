@@ -59,7 +59,7 @@ public class Planet : MonoBehaviour
         }
         if (Health <= 0 && !isDestroyed)
         {
-            GameObject.FindGameObjectWithTag("Music").GetComponent<Musicmanage>().DPlay(1);
+            GameObject.FindGameObjectWithTag("Music").GetComponent<Musicmanage>().Stop(1);
             boom.Play();
             Invoke("d", 1f);
             Instantiate(DestroyParticle, transform.position, Quaternion.identity);
@@ -74,9 +74,9 @@ public class Planet : MonoBehaviour
         Instantiate(DdParticle, transform.position, Quaternion.identity);
         hit.Play();
     }
-    public void _score(int score_) {
+    public void AddScore(int points) {
 
-        score += score_;
+        score += points;
         ScoreText.GetComponent<Text>().text = score + "";
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<GameManage>().Score = score;
     }

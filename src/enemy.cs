@@ -53,7 +53,7 @@ public class enemy : MonoBehaviour {
 				Instantiate (enemy01, transform.position, Quaternion.identity);
 			Instantiate (ESparkles, transform.position, Quaternion.identity);
 			GameObject.FindGameObjectWithTag("Music").GetComponent<Musicmanage>().Play(2);
-			GameObject.FindGameObjectWithTag ("XQ").GetComponent<Planet> ()._score (Score);
+			GameObject.FindGameObjectWithTag ("XQ").GetComponent<Planet> ().AddScore (Score);
 			GameObject.Find ("daoju").GetComponent<ItemSpawner> ().Timer -= 0.5f;
 			Destroy (gameObject);
 		}

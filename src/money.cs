@@ -34,7 +34,7 @@ public class money : MonoBehaviour {
 		}
 	}
 
-	public void TakeMoney(float Money_){
-		money_.Add (Money_);
+	public void TakeMoney(float amount){
+		money_.Add (amount);
 	}
 }

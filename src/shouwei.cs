@@ -102,20 +102,20 @@ public class shouwei : MonoBehaviour
             }
         }
     }
-    public void Fire(int m) {
-        if (m==0&& GameObject.FindGameObjectWithTag("money").GetComponent<money>().Money >= -_money) {
+    public void Fire(int guardIndex) {
+        if (guardIndex==0&& GameObject.FindGameObjectWithTag("money").GetComponent<money>().Money >= -_money) {
             GameObject.FindGameObjectWithTag("money").GetComponent<money>().Money += _money;
             Instantiate(ProjectilePrefabs[0], transform.position, Quaternion.identity);
             Instantiate(BParticle, transform.position, Quaternion.identity);
             GameObject.FindGameObjectWithTag("Music").GetComponent<Musicmanage>().Play(4);
-        } else if (m==1&& GameObject.FindGameObjectWithTag("money").GetComponent<money>().Money >= -_money)
+        } else if (guardIndex==1&& GameObject.FindGameObjectWithTag("money").GetComponent<money>().Money >= -_money)
         {
             GameObject.FindGameObjectWithTag("money").GetComponent<money>().Money += _money;
             Instantiate(ProjectilePrefabs[1], transform.position, Quaternion.identity);
             Instantiate(BParticle, transform.position, Quaternion.identity);
             GameObject.FindGameObjectWithTag("Music").GetComponent<Musicmanage>().Play(4);
         }
-        else if (m == 2 && GameObject.FindGameObjectWithTag("money").GetComponent<money>().Money >= -_money)
+        else if (guardIndex == 2 && GameObject.FindGameObjectWithTag("money").GetComponent<money>().Money >= -_money)
         {
             GameObject.FindGameObjectWithTag("money").GetComponent<money>().Money += _money;
             Instantiate(ProjectilePrefabs[2], transform.position, Quaternion.identity);

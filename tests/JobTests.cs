@@ -119,7 +119,7 @@ public class JobTests : Play {
     [Fact]
     public void GameOverSavesTheBestAndReplayShowsItOnTheMenu() {
         StartMode();
-        Planet._score(4);
+        Planet.AddScore(4);
         Planet.TakeDamage(100);
         Run("wait 1.8");
         Assert.False(Get<Musicmanage>("Musicmanage").sounds[1].isPlaying);

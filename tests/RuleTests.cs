@@ -105,7 +105,7 @@ public class RuleTests : Play {
     public void EachModeKeepsItsOwnBest(int mode, string key) {
         StartMode(1, $"{key}=9 Money=20000 Djs=200");
         Manager.Best = mode;
-        Planet._score(5);
+        Planet.AddScore(5);
         Planet.Health = 0;
         Frames(200);
         Assert.Equal(9, PlayerPrefs.GetInt(key));
